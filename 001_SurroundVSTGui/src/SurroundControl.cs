@@ -902,15 +902,15 @@ namespace SurroundVSTGui
         public void UpdateSpeakerState(int speaker)
         {
             SpeakerState speakerState = surroundParameters.GetSpeakerState(speaker);
-            // Ctrl toggles between Mute and None, and a plain click between Solo and None; a muted
+            // Ctrl toggles between Mute and Normal, and a plain click between Solo and Normal; a muted
             // speaker clicked without Ctrl becomes Solo.
             if ((ModifierKeys & Keys.Control) != 0)
             {
-                speakerState = speakerState == SpeakerState.Mute ? SpeakerState.None : SpeakerState.Mute;
+                speakerState = speakerState == SpeakerState.Mute ? SpeakerState.Normal : SpeakerState.Mute;
             }
             else
             {
-                speakerState = speakerState == SpeakerState.Solo ? SpeakerState.None : SpeakerState.Solo;
+                speakerState = speakerState == SpeakerState.Solo ? SpeakerState.Normal : SpeakerState.Solo;
             }
             surroundParameters.SetSpeakerState(speaker, speakerState);
         }

@@ -10,13 +10,13 @@ namespace zalbeLia
         public IChannel GetTrack(int track)
         {
             // Track indices are positions in the take list. An index out of range throws.
-            return (IChannel)GetChannels(MStripeID.StripeMode.SM_TAKE)[track];
+            return (IChannel)GetChannels(MStripeID.StripeMode.Track)[track];
         }
 
         public ArrayList GetChannels(MStripeID.StripeMode mode)
         {
             // Only take mode is modelled. Any other mode throws ApplicationException.
-            if (mode != MStripeID.StripeMode.SM_TAKE)
+            if (mode != MStripeID.StripeMode.Track)
                 throw new ApplicationException("Unsupported channel");
             return theTracks;
         }
@@ -42,7 +42,7 @@ namespace zalbeLia
             get
             {
                 ITimeUnit total = new MTimeUnit(0);
-                foreach (IChannel ch in GetChannels(MStripeID.StripeMode.SM_TAKE))
+                foreach (IChannel ch in GetChannels(MStripeID.StripeMode.Track))
                 {
                     // Reads only each channel's last part, so parts must be appended in time
                     // order. For example, offset 10 and length 5 give 15. Empty channels add

@@ -1,0 +1,8 @@
+using System;
+
+namespace zalbeLia
+{
+    public interface ISongLock : IDisposable
+    {
+    }
+}
