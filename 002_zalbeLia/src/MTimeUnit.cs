@@ -118,9 +118,7 @@ namespace zalbeLia
                 return false;
             }
 
-            // The == here compares references, not Time, so two instances with the same Time are
-            // unequal unless they are the same object.
-            return this == (ITimeUnit)o;
+            return Time == ((ITimeUnit)o).Time;
         }
 
         public override string ToString()
