@@ -36,14 +36,13 @@ namespace zalbeLia
         }
 
         /// <summary>
-        /// Reads the field directly, so when it is unset this throws NullReferenceException rather
-        /// than ApplicationException.
+        /// Goes through Instance, so it throws ApplicationException until the instance is set.
         /// </summary>
         public static InTrackFactory Factory
         {
             get
             {
-                return instance.factory;
+                return Instance.factory;
             }
         }
     }
