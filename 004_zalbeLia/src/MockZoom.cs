@@ -42,12 +42,11 @@ namespace zalbeLia
         }
 
         /// <summary>
-        /// Writes the field directly, so the navigator is not invalidated. The end stays fixed, so
-        /// the span width changes. Throws if XRange was never set.
+        /// Keeps the visible length: the new range starts at t. Throws if XRange was never set.
         /// </summary>
         public void SetLeftAndMaintainZoom(ITimeUnit t)
         {
-            xRange = new MTimeUnitSpan(t, xRange.End);
+            XRange = new MTimeUnitSpan(t, t.Add(xRange.Length));
         }
 
         public void SetTopAndMaintainZoom(double _top)
