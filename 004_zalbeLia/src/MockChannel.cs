@@ -45,11 +45,12 @@ namespace zalbeLia
         }
 
         /// <summary>
-        /// Ignores the item's Speed and returns the plain length.
+        /// The part's length divided by its Speed: length 1000 at speed 2 gives 500.
         /// </summary>
         public ITimeUnit GetPartLengthWithSpeed(int part)
         {
-            return GetPart(part).Length;
+            ITrackItem item = GetPart(part);
+            return new MTimeUnit((long)(item.Length.Time / (double)item.Speed));
         }
 
         public void AddPart(ITrackItem item)

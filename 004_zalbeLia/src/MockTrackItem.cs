@@ -18,8 +18,7 @@ namespace zalbeLia
         public string Name { get { return name; } set { name = value; } }
         public int ZOrder { get { return zOrder; } set { zOrder = value; } }
         /// <summary>
-        /// Defaults to 1.0. MockChannel.GetPartLengthWithSpeed ignores it and returns Length
-        /// unchanged.
+        /// Defaults to 1.0. MockChannel.GetPartLengthWithSpeed divides Length by it.
         /// </summary>
         float speed = 1.0f;
 
