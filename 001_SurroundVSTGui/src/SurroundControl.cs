@@ -192,15 +192,16 @@ namespace SurroundVSTGui
             CreateContextMenu();
         }
         /// <summary>
-        /// Rebuilt from scratch on every call, so showVol is replaced and comes back checked, e.g.
-        /// after a response speed change.
+        /// Rebuilt from scratch on every call; the new showVol keeps the state of the one it
+        /// replaces, e.g. after a response speed change, and starts checked.
         /// </summary>
         private void CreateContextMenu()
         {
             this.contextMenu1.MenuItems.Clear();
             this.contextMenu1.MenuItems.Add(new MenuItem(ResourceStrings.surroundConfiguration, OnSurroundConfiguration));
+            bool showVolumes = showVol == null || showVol.Checked;
             showVol = new MenuItem(ResourceStrings.showVolumes, new EventHandler(OnShowVolumes));
-            showVol.Checked = true;
+            showVol.Checked = showVolumes;
             this.contextMenu1.MenuItems.Add(showVol);
 
             //leave this on the bottom since it adds all the submenu items
@@ -226,15 +227,12 @@ namespace SurroundVSTGui
             ContextMenu = contextMenu1;
         }
         /// <summary>
-        /// Pushes the stored speed to the new parameters; a stored index of 0 is not re-sent.
+        /// Pushes the stored speed to the new parameters, whichever index is stored.
         /// </summary>
         public void SetSurroundParameters(ISurroundParameters surroundParameters)
         {
             this.surroundParameters = surroundParameters;
-            if (responseLast != 0)
-            {
-                SetResponseSpeed(responseLast);
-            }
+            SetResponseSpeed(responseLast);
         }
 
         /// <summary>
