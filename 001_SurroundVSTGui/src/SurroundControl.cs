@@ -288,6 +288,10 @@ namespace SurroundVSTGui
             imageG.DrawImage(image, 0, 0, targetBitmap.Width, targetBitmap.Height);
 
             g.DrawImage(targetBitmap, new PointF(center.X - targetBitmap.Width / 2, center.Y - targetBitmap.Height / 2));
+
+            trans.Dispose();
+            imageG.Dispose();
+            targetBitmap.Dispose();
         }
 
         public Image GetSpeakerImage(int speakerOrder)
@@ -323,6 +327,7 @@ namespace SurroundVSTGui
                     dashedPen.DashStyle = DashStyle.Dash;
                     dashedPen.DashPattern = new float[] { 1.3F, 1.5F, 1.3F, 1.5F };
                     g.DrawLine(dashedPen, middlePos.Cartesian, speakerpos.Cartesian);
+                    dashedPen.Dispose();
                 }
                 // Moves the icon 3% outward from where the dashed line ends.
                 speakerpos.polar.R *= 1.03;
@@ -343,6 +348,7 @@ namespace SurroundVSTGui
             PointF speakerPos = speakerpos.Cartesian;
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
+            Font font = new Font("Arial", 6);
 
             for (int channel = 0; channel < this.NumInputs; channel++)
             {
@@ -352,8 +358,10 @@ namespace SurroundVSTGui
                     volumePosition.X += 18 * DialogSizeScale;
                     volumePosition.Y -= 20 * DialogSizeScale;
                 }
-                g.DrawString(Decibels.ToString(surroundParameters.GetGain(channel,speakerOrder)), new Font("Arial", 6), Brushes.Black, volumePosition, format);
+                g.DrawString(Decibels.ToString(surroundParameters.GetGain(channel,speakerOrder)), font, Brushes.Black, volumePosition, format);
             }
+            font.Dispose();
+            format.Dispose();
         }
         private void DrawSpeakers(Graphics g)
         {
@@ -445,6 +453,10 @@ namespace SurroundVSTGui
 
             // Speaker icons live in this bitmap, so a speaker state change needs RedrawBackground.
             DrawSpeakers(bgCircle);
+
+            bgCircle.Dispose();
+            fBrush.Dispose();
+            path.Dispose();
         }
 
         //draws the background. Expensive, so we want to draw the background only once.
@@ -501,6 +513,10 @@ namespace SurroundVSTGui
         private void RedrawBackground()
         {
             // The rebuild happens lazily in the next OnPaint.
+            if (background != null)
+            {
+                background.Dispose();
+            }
             background = null;
             Invalidate();
         }
@@ -600,16 +616,18 @@ namespace SurroundVSTGui
             // A copy, so the label isn't drawn onto the shared resource image.
             Bitmap modifiedImage = new Bitmap(image);
             Graphics gr = Graphics.FromImage(modifiedImage);
+            Font labelFont = new Font("Arial", (int)(modifiedImage.Height / 6));
                     
             // The label sits at 60% of the width and 75% of the height; red for channel 0, green
             // for the others.
-            gr.DrawString(description, new Font("Arial", (int)(modifiedImage.Height / 6)), channel == 0 ? Brushes.Red : Brushes.Green, new PointF(modifiedImage.Width - modifiedImage.Width / 2.5f, modifiedImage.Height - modifiedImage.Height / 4.0f));
+            gr.DrawString(description, labelFont, channel == 0 ? Brushes.Red : Brushes.Green, new PointF(modifiedImage.Width - modifiedImage.Width / 2.5f, modifiedImage.Height - modifiedImage.Height / 4.0f));
             if (mute)
             {
                 // Done after the label so the label turns gray too.
                 ToGrayScale(modifiedImage);
             }
 
+            labelFont.Dispose();
             gr.Dispose();
             cachedCursors.Add(new CursorID(channel, mute), modifiedImage);
 
@@ -916,7 +934,15 @@ namespace SurroundVSTGui
         private void SurroundControl_SizeChanged(object sender, EventArgs e)
         {
             // Both depend on the control size.
+            if (background != null)
+            {
+                background.Dispose();
+            }
             background = null;
+            foreach (Image cursor in cachedCursors.Values)
+            {
+                cursor.Dispose();
+            }
             cachedCursors = new Dictionary<CursorID, Image>();
         }
 
