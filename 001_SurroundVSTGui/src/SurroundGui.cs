@@ -136,6 +136,7 @@ namespace SurroundVSTGui
 
                     configurationName.Visible = true;
                     ShowHideLockStereo();
+                    UpdateLockStereo();
 
                     showingAsThumbnail = ShowingAsThumbnail.Normal;
                 }
