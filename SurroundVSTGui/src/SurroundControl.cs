@@ -415,7 +415,7 @@ namespace SurroundVSTGui
             {
                 int size = Math.Min(Width, Height);
                 float scale = size / 300.0f;
-                size -= (int)( 2 * 22 * scale );
+                size -= (int)( 2 * margin * scale );
                 int xOffset = (this.Width - size) / 2;
                 int yOffset = (this.Height - size) / 2;
                 return new RectangleF(xOffset, yOffset, size, size);
@@ -561,7 +561,7 @@ namespace SurroundVSTGui
         {
             get
             {
-                return DialogSizeScale < 1;
+                return DialogSizeScale < CursorImageThreshold;
             }
         }
         /// <summary>
