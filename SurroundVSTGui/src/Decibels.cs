@@ -46,7 +46,7 @@ namespace SurroundVSTGui
             {
                 return 0;
             }
-            double cValue = (double)currentVal / (double)(Maximum - Minimum);
+            double cValue = (double)currentVal / (Maximum - Minimum);
 
             // Above the midpoint each 1% of range is 0.35 dB; the top gives 1 (0 dB).
             double cNorm = Math.Pow(10, (coeff1 * (cValue - 1) * 100) / 20);

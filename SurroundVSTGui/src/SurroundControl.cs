@@ -331,9 +331,8 @@ namespace SurroundVSTGui
                 }
                 // Moves the icon 3% outward from where the dashed line ends.
                 speakerpos.polar.R *= 1.03;
-                PointF speaker2 = speakerpos.Cartesian;
 
-                DrawBitmapWithAngle(g, GetSpeakerImage(speakerOrder), -speakerpos.polar.Alpha, speaker2, 0.25f * this.DialogSizeScale);
+                DrawBitmapWithAngle(g, GetSpeakerImage(speakerOrder), -speakerpos.polar.Alpha, speakerpos.Cartesian, 0.25f * this.DialogSizeScale);
          }
 
         /// <summary>
@@ -616,7 +615,7 @@ namespace SurroundVSTGui
             // A copy, so the label isn't drawn onto the shared resource image.
             Bitmap modifiedImage = new Bitmap(image);
             Graphics gr = Graphics.FromImage(modifiedImage);
-            Font labelFont = new Font("Arial", (int)(modifiedImage.Height / 6));
+            Font labelFont = new Font("Arial", modifiedImage.Height / 6);
                     
             // The label sits at 60% of the width and 75% of the height; red for channel 0, green
             // for the others.
@@ -695,9 +694,8 @@ namespace SurroundVSTGui
             p.Y = inputCursor.Y - mouseCursorDelta.Y;
 
             SurroundPosition newPosition = new SurroundPosition(this);
-            PolarCoordinates formerPosition = new PolarCoordinates();
             // Read before SetCoordinates below overwrites it.
-            formerPosition = surroundParameters.GetCoordinates(currentChannel);
+            PolarCoordinates formerPosition = surroundParameters.GetCoordinates(currentChannel);
             newPosition.Cartesian = p;
 
             PolarCoordinates newCoordinates = newPosition.polar;
