@@ -205,24 +205,24 @@ namespace SurroundVSTGui
             this.contextMenu1.MenuItems.Add(showVol);
 
             //leave this on the bottom since it adds all the submenu items
-            MenuItem subSubMenu = new MenuItem("Response speed");
-            contextMenu1.MenuItems.Add(subSubMenu);
+            MenuItem responseSpeedMenu = new MenuItem("Response speed");
+            contextMenu1.MenuItems.Add(responseSpeedMenu);
 
             MenuItem res = new MenuItem(ResourceStrings.responseVeryFast, new EventHandler(OnResponseVeryFast));
             res.Checked = (responseLast == 4);
-            subSubMenu.MenuItems.Add(res);
+            responseSpeedMenu.MenuItems.Add(res);
             res = new MenuItem(ResourceStrings.responseFast, new EventHandler(OnResponseFast));
             res.Checked = (responseLast == 3);
-            subSubMenu.MenuItems.Add(res);
+            responseSpeedMenu.MenuItems.Add(res);
             res = new MenuItem(ResourceStrings.responseNormal, new EventHandler(OnResponseNormal));
             res.Checked = (responseLast == 2);
-            subSubMenu.MenuItems.Add(res);
+            responseSpeedMenu.MenuItems.Add(res);
             res = new MenuItem(ResourceStrings.responseSlow, new EventHandler(OnResponseSlow));
             res.Checked = (responseLast == 1);
-            subSubMenu.MenuItems.Add(res);
+            responseSpeedMenu.MenuItems.Add(res);
             res = new MenuItem(ResourceStrings.responseVerySlow, new EventHandler(OnResponseVerySlow));
             res.Checked = (responseLast == 0);
-            subSubMenu.MenuItems.Add(res);
+            responseSpeedMenu.MenuItems.Add(res);
 
             ContextMenu = contextMenu1;
         }
@@ -246,17 +246,17 @@ namespace SurroundVSTGui
                 return Math.Min(Height, Width) < 200;
             }
         }
-        protected RectangleF GetRectangleCenteredOn(PointF p, float side, float height)
+        protected RectangleF GetRectangleCenteredOn(PointF p, float width, float height)
         {
-            return new RectangleF(p.X - side / 2, p.Y - height / 2, side, height);
+            return new RectangleF(p.X - width / 2, p.Y - height / 2, width, height);
         }
         /// <summary>
         /// Width is 1.5 times side, e.g. side 20 gives a 30×20 box.
         /// </summary>
         protected RectangleF GetRectangleCenteredOn(PointF p, float side)
         {
-            float height = side * 1.5f;
-            return new RectangleF(p.X - height / 2, p.Y - side / 2, height, side);
+            float width = side * 1.5f;
+            return new RectangleF(p.X - width / 2, p.Y - side / 2, width, side);
         }
 
         /// <summary>

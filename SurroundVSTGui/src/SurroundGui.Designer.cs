@@ -84,7 +84,7 @@ namespace SurroundVSTGui
 			this.configurationName.Text = "..Surround 5.1";
 			this.toolTip1.SetToolTip(this.configurationName, global::SurroundVSTGui.ResourceStrings.configurationNameTooltip);
 			this.configurationName.Visible = false;
-			this.configurationName.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+			this.configurationName.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.configurationName_LinkClicked);
 			this.configurationName.MouseUp += new System.Windows.Forms.MouseEventHandler(this.configurationName_MouseUp);
 			// 
 			// lfeMuteSolo

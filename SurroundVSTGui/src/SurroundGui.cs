@@ -200,7 +200,7 @@ namespace SurroundVSTGui
             lfeMuteSolo.Invalidate();
         }
 
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void configurationName_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
 
         }
