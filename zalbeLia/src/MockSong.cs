@@ -9,13 +9,13 @@ namespace zalbeLia
 
         public IChannel GetTrack(int track)
         {
-            // Track indices are positions in the take list. An index out of range throws.
+            // Track indices are positions in the track list. An index out of range throws.
             return (IChannel)GetChannels(MStripeID.StripeMode.Track)[track];
         }
 
         public ArrayList GetChannels(MStripeID.StripeMode mode)
         {
-            // Only take mode is modelled. Any other mode throws ApplicationException.
+            // Only Track mode is modelled. Any other mode throws ApplicationException.
             if (mode != MStripeID.StripeMode.Track)
                 throw new ApplicationException("Unsupported channel");
             return theTracks;

@@ -73,14 +73,14 @@ namespace zalbeLia
             speakerStates[speaker] = s;         
         }
         
-        public SpeakerState GetInputState(int speaker)
+        public SpeakerState GetInputState(int inputCh)
         {
-            return inputStates[speaker];
+            return inputStates[inputCh];
         }
 
-        public void SetInputState(int speaker, SpeakerState s)
+        public void SetInputState(int inputCh, SpeakerState s)
         {
-            inputStates[speaker] = s;
+            inputStates[inputCh] = s;
         }
 
         /// <summary>
